@@ -11,8 +11,7 @@ namespace Canducci.YoutubeThumbnail
     {
         /// <summary>
         /// Each picture field is filled the first time its property is read and then reused.
-        /// Setting a new url does not reset these fields, so pictures read earlier still belong to
-        /// the previous url.
+        /// Setting a new url resets these fields, so pictures read after it follow the new url.
         /// </summary>
         private ThumbnailPicture _ThumbnailPictureDefault;
         private ThumbnailPicture _ThumbnailPicture0;
@@ -379,6 +378,12 @@ namespace Canducci.YoutubeThumbnail
             // The code is taken from the query string only, so a link that carries the id in its
             // path gives an empty code.
             this.Code = this.Url.Query.Code();
+            // The pictures and their list are built from the code, so they start afresh with it.
+            this._ThumbnailPictureDefault = this._ThumbnailPicture0 = this._ThumbnailPicture1 =
+                this._ThumbnailPicture2 = this._ThumbnailPicture3 = this._ThumbnailPictureMaxResolution =
+                this._ThumbnailPictureHightQuality = this._ThumbnailPictureMediumQuality =
+                this._ThumbnailPictureStandard = null;
+            this._ThumbnailPictures = null;
         }
 
         /// <summary>
