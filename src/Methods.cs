@@ -16,6 +16,17 @@ namespace Canducci.YoutubeThumbnail
             var r = new Regex("v=+([\\w-_+])*");
             return r.Match(str).Value.Replace("v=", "");
         }
+
+        /// <summary>
+        /// Convert url query in code youtube
+        /// </summary>
+        internal static string Code(this Uri Url)
+        {
+            // A relative url has no Query to read, so its query is the text from its "?" on.
+            if (Url.IsAbsoluteUri) return Url.Query.Code();
+            int query = Url.OriginalString.IndexOf('?');
+            return query < 0 ? "" : Url.OriginalString.Substring(query).Code();
+        }
        
         /// <summary>
         /// Convert is int

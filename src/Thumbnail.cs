@@ -366,7 +366,7 @@ namespace Canducci.YoutubeThumbnail
             classThumbnail.GetProperty("Id").SetValue(thumbnail, Id, null);
             classThumbnail.GetProperty("UrlThumbnail").SetValue(thumbnail, UrlThumbnail, null);
             classThumbnail.GetProperty("Url").SetValue(thumbnail, Url, null);
-            classThumbnail.GetProperty("Code").SetValue(thumbnail, Url.Query.Code(), null);
+            classThumbnail.GetProperty("Code").SetValue(thumbnail, Url.Code(), null);
             return thumbnail;
         }
 
@@ -377,7 +377,7 @@ namespace Canducci.YoutubeThumbnail
         {
             // The code is taken from the query string only, so a link that carries the id in its
             // path gives an empty code.
-            this.Code = this.Url.Query.Code();
+            this.Code = this.Url.Code();
             // The pictures and their list are built from the code, so they start afresh with it.
             this._ThumbnailPictureDefault = this._ThumbnailPicture0 = this._ThumbnailPicture1 =
                 this._ThumbnailPicture2 = this._ThumbnailPicture3 = this._ThumbnailPictureMaxResolution =
