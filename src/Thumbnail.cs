@@ -278,11 +278,10 @@ namespace Canducci.YoutubeThumbnail
         public string VideoEmbed(
             int Width = 560, int Height = 315,
             int Frameborder = 0, bool SuggestVideo = true,
-            bool Controls = true, bool ShowInfo = true)
+            bool Controls = true, bool ShowInfo = true, bool Privacidade = false)
         {
-            // The privacy option is never passed here, so the standard embed host is always used.
             return ThumbnailUrl.URLVideoEmbed(this.Code, Width, Height, Frameborder, SuggestVideo,
-                Controls, ShowInfo);
+                Controls, ShowInfo, Privacidade);
         }
 
         /// <summary>
