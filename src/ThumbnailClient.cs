@@ -1,5 +1,6 @@
 using System;
 using System.Net;
+using System.Threading;
 using System.Threading.Tasks;
 
 namespace Canducci.YoutubeThumbnail
@@ -7,6 +8,8 @@ namespace Canducci.YoutubeThumbnail
     internal class ThumbnailClient : IDisposable
     {
         private WebClient _client;
+        // The shared WebClient takes one request at a time, so every download waits its turn here.
+        private static readonly SemaphoreSlim _turn = new SemaphoreSlim(1, 1);
         
         public ThumbnailClient()
         {
@@ -43,7 +46,13 @@ namespace Canducci.YoutubeThumbnail
         public byte[] GetByte(Uri Url)
         {
             // Network and HTTP errors, such as a missing image size, are thrown as WebException.
-            return this._client.DownloadData(Url);
+            _turn.Wait();
+            try {
+                return this._client.DownloadData(Url);
+            }
+            finally {
+                _turn.Release();
+            }
         }
         
         /// <summary>
@@ -61,9 +70,14 @@ namespace Canducci.YoutubeThumbnail
         /// </summary>
         public async Task<byte[]> GetByteAsync(Uri Url)
         {
-            // A WebClient does not allow two requests at once, so overlapping calls on this shared
-            // instance fail.
-            return await this._client.DownloadDataTaskAsync(Url);
+            // A WebClient does not allow two requests at once, so overlapping calls wait their turn.
+            await _turn.WaitAsync();
+            try {
+                return await this._client.DownloadDataTaskAsync(Url);
+            }
+            finally {
+                _turn.Release();
+            }
         }
     }
 }

@@ -41,7 +41,7 @@ namespace Canducci.YoutubeThumbnail.Tests
     }
 
     /// <summary>
-    /// All downloads share one WebClient, which takes one request at a time: these tests run in turn.
+    /// The tests that download share one stand-in.
     /// </summary>
     [CollectionDefinition("ImageHost")]
     public sealed class ImageHostCollection : ICollectionFixture<ImageHostFixture>

@@ -28,7 +28,7 @@ namespace Canducci.YoutubeThumbnail.Tests
         }
 
         [Fact]
-        public void ImageThumbnailDownloadsOnce()
+        public async Task ImageThumbnailDownloadsOnce()
         {
             string served = Path.Combine(this._host.Root, "once");
             Directory.CreateDirectory(served);
@@ -40,6 +40,10 @@ namespace Canducci.YoutubeThumbnail.Tests
 
             var error = Assert.Throws<WebException>(() => this._thumbnail.ThumbnailPicture1.ImageThumbnail);
             Assert.Equal(HttpStatusCode.NotFound, ((HttpWebResponse)error.Response).StatusCode);
+
+            var downloads = Enumerable.Range(0, 3).Select(x => new Thumbnail("https://www.youtube.com/watch?v=abc").ThumbnailPicture0)
+                .Select(x => Task.Run(() => x.ImageThumbnail));
+            Assert.All(await Task.WhenAll(downloads), x => Assert.Equal(ImageHostFixture.Picture0, x));
         }
 
         [Fact]
