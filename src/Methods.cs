@@ -45,14 +45,14 @@ namespace Canducci.YoutubeThumbnail
         /// </summary>
         internal static string Id(this ThumbnailUrlType t)
         {
-            // Types 0 to 3 keep their number as the image name, so Picture2 gives "2". Types 4 to
-            // 8 are mapped to named images, so MaxResolution (5) gives "maxresdefault".
+            // Picture0 to Picture3 keep their number as the image name, so Picture2 gives "2". The
+            // other types are mapped to named images, so MaxResolution gives "maxresdefault".
             string id = ((int)t).ToString();
-            if (id.Equals("4")) id = "default";
-            else if (id.Equals("5")) id = "maxresdefault";
-            else if (id.Equals("6")) id = "hqdefault";
-            else if (id.Equals("7")) id = "mqdefault";
-            else if (id.Equals("8")) id = "sddefault";
+            if (t == ThumbnailUrlType.Default) id = "default";
+            else if (t == ThumbnailUrlType.MaxResolution) id = "maxresdefault";
+            else if (t == ThumbnailUrlType.HightQuality) id = "hqdefault";
+            else if (t == ThumbnailUrlType.MediumQuality) id = "mqdefault";
+            else if (t == ThumbnailUrlType.Standard) id = "sddefault";
             return id;
         }
     }
