@@ -246,7 +246,7 @@ namespace Canducci.YoutubeThumbnail
             // Path must end with a separator. For example, a Path of "img/" with code "abc" and
             // type Picture0 gives "/img/abc-Picture0.jpg". The type is written by its enum name,
             // not by its url id.
-            get { return "/" + this.Path + this.Code + "-" + this.Id + "." + "jpg"; }
+            get { return "/" + this.Path + this.Code + "-" + this.Id + ".jpg"; }
         }
         
         /// <summary>
@@ -264,7 +264,7 @@ namespace Canducci.YoutubeThumbnail
         {
             // When ServerPath is null the result starts with "/". For example, ServerPath
             // "C:/site" with Path "img/" gives "C:/site/img/abc-Default.jpg".
-            return ServerPath + "/" + Path + this.Code + "-" + this.Id + "." + "jpg";
+            return ServerPath + "/" + Path + this.Code + "-" + this.Id + ".jpg";
         }
 
         /// <summary>
